@@ -1,0 +1,115 @@
+using System;
+using UnityEngine;
+
+
+//====================================================================
+//
+// Follow another game object
+//
+//====================================================================
+
+
+public class FollowGameObject : MonoBehaviour {
+
+    public GameObject objectToFollow;
+
+    public bool followPosition = true;
+    public bool followRotation = true;
+    public bool followScale = false;
+    public bool followLocal = false;
+
+    public bool keepInitialOffset = true;
+
+    Vector3 sourcePosition;
+    Vector3 sourceScale;
+    Quaternion sourceRotation;
+
+    Transform targetTransform;
+    Vector3 newPosition;
+    Vector3 newScale;
+    Quaternion newRotation;
+    Vector3 positionOffset;
+    Quaternion rotationOffset;
+
+    void Start () {
+        // Start values are recorded before the target check, so Reset has values even without a
+        // target.
+        sourcePosition = transform.position;
+        sourceRotation = transform.rotation;
+        sourceScale    = transform.localScale;
+        if (objectToFollow == null) {
+            Debug.LogWarning("No Object to follow set in " + this.name + ".");
+            return;
+        }
+        targetTransform = objectToFollow.transform;
+        if (keepInitialOffset) {
+            positionOffset = (transform.position - targetTransform.position);
+            // This stores the inverse of the target's starting rotation, so target.rotation *
+            // rotationOffset is the target's rotation relative to its start.
+            rotationOffset = Quaternion.Inverse(targetTransform.rotation);
+        } else {
+            positionOffset = new Vector3(0,0,0);
+        }
+    }
+
+    void Update () {
+
+        if (objectToFollow == null) {
+            return;
+        }
+
+        // Local mode copies the target's local position and rotation onto this object's world
+        // position and rotation, with no offset.
+        if (followLocal) {
+
+            if (followPosition) {
+                newPosition = targetTransform.localPosition;
+            } else {
+                newPosition = transform.localPosition;
+            }
+            if (followRotation) {
+                newRotation = targetTransform.localRotation;
+            } else {
+                newRotation = transform.localRotation;
+            }
+
+            transform.position = newPosition;
+            transform.rotation = newRotation;
+
+        } else {
+
+            if (followPosition) {
+                newPosition = targetTransform.position + positionOffset;
+            } else {
+                newPosition = transform.position;
+            }
+            if (followRotation) {
+                newRotation = targetTransform.rotation * rotationOffset;
+            } else {
+                newRotation = transform.rotation;
+            }
+
+            transform.position = newPosition;
+            transform.rotation = newRotation;
+
+        }
+
+        // When scale is not followed, it is forced back to the start scale every frame.
+        if (followScale) {
+            newScale = targetTransform.localScale;
+        } else {
+            newScale = sourceScale;
+        }
+
+        transform.localScale = newScale;
+    }
+
+    /// <summary>
+    /// This only sets the new* fields. The transform itself is not written here.
+    /// </summary>
+    public void Reset () {
+        newPosition = sourcePosition;
+        newRotation = sourceRotation;
+        newScale = sourceScale;
+    }
+}

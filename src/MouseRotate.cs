@@ -1,0 +1,60 @@
+using UnityEngine;
+
+public class MouseRotate : MonoBehaviour {
+	public float multi = 10f;
+	private GameObject objectToRotate;
+	private GameObject associatedCamera;
+	private Camera associatedCameraComponent;
+	private Transform thisTransform;
+	private Vector2 currentMousePosition;
+	private Vector2 mouseDelta;
+	private Quaternion initialRotationLocal;
+	
+	// Use this for initialization
+	void Start() {
+		if(null == associatedCamera) {
+			// Relies on an object named "Player Camera" in the scene.
+			associatedCamera = GameObject.Find("Player Camera");
+			associatedCameraComponent = associatedCamera.GetComponent<Camera>();
+		}
+		if(null == objectToRotate) {
+			// Default-- use whatever this script is attached to
+			objectToRotate = gameObject;
+		}
+		thisTransform = objectToRotate.transform;
+		initialRotationLocal = objectToRotate.transform.localRotation;
+
+	}
+	
+	// Update is called once per frame
+	void Update() {
+		currentMousePosition = GetMousePosition();
+		// Uses raw axis movement this frame, not screen position.
+		float xDelta = currentMousePosition.x * multi;
+		float yDelta = currentMousePosition.y * multi;
+
+		// Turns about the camera's axes so drags follow the view; the degree-to-radian factor only
+		// shrinks the angle, as Rotate takes degrees.
+		thisTransform.Rotate(associatedCameraComponent.transform.up,-xDelta*(Mathf.PI/180));
+		thisTransform.Rotate(associatedCameraComponent.transform.right,-yDelta*Mathf.PI/180);
+	}
+	
+	/// <summary>
+	/// Turning off also restores the starting local rotation.
+	/// </summary>
+	public void Enabled( bool isOn ) {
+		enabled = isOn;
+		if(false == isOn) {
+			RevertOrientation();
+		}
+	}
+	
+	private Vector2 GetMousePosition() {
+		Vector2 pos = new Vector2(Input.GetAxisRaw("Mouse X"),Input.GetAxisRaw("Mouse Y"));
+		return pos;
+	}
+	
+	public void RevertOrientation() {
+		thisTransform.localRotation = initialRotationLocal;
+	}
+}
