@@ -62,7 +62,7 @@ public class CloseupCameraControl : MonoBehaviour {
     }
 
     void Update () {
-
+        UpdateViewNode();
     }
 
     public void EnableLightrig (bool isOn) {

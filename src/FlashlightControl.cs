@@ -59,6 +59,11 @@ public class FlashlightControl : MonoBehaviour {
 
     void Update () {
 
+        // The flashlight is the one the player's inventory holds.
+        if (flashlightItem == null && playercontrol != null) {
+            flashlightItem = playercontrol.inventory.flashlightSlot;
+        }
+
         // Without a flashlight item nothing below runs. The battery is fetched from the item each
         // frame until one is found.
         if (flashlightItem != null) {
@@ -107,15 +112,14 @@ public class FlashlightControl : MonoBehaviour {
             multipler = flickerer.multipler;
         }
 
-        // Each warning fires once. They compare raw charge with 0.66 and 0.33, not
-        // charge/maxCharge. If charge starts below 0.33, both fire in the same frame and the 2
-        // second flicker wins.
-        if ( ! flickeredWarning1 && charge <= 0.66f) {
+        // Each warning fires once. They compare charge/maxCharge with 0.66 and 0.33. If charge
+        // starts below a third, both fire in the same frame and the 2 second flicker wins.
+        if ( ! flickeredWarning1 && charge / maxCharge <= 0.66f) {
             Debug.Log("Charge at 66%");
             FlickerNow(1f);
             flickeredWarning1 = true;
         }
-        if ( ! flickeredWarning2 && charge <= 0.33f) {
+        if ( ! flickeredWarning2 && charge / maxCharge <= 0.33f) {
             Debug.Log("Charge at 33%");
             FlickerNow(2f);
             flickeredWarning2 = true;

@@ -49,6 +49,7 @@ public class FollowGameObject : MonoBehaviour {
             rotationOffset = Quaternion.Inverse(targetTransform.rotation);
         } else {
             positionOffset = new Vector3(0,0,0);
+            rotationOffset = Quaternion.identity;
         }
     }
 
@@ -58,7 +59,7 @@ public class FollowGameObject : MonoBehaviour {
             return;
         }
 
-        // Local mode copies the target's local position and rotation onto this object's world
+        // Local mode copies the target's local position and rotation onto this object's local
         // position and rotation, with no offset.
         if (followLocal) {
 
@@ -73,8 +74,8 @@ public class FollowGameObject : MonoBehaviour {
                 newRotation = transform.localRotation;
             }
 
-            transform.position = newPosition;
-            transform.rotation = newRotation;
+            transform.localPosition = newPosition;
+            transform.localRotation = newRotation;
 
         } else {
 
@@ -105,11 +106,11 @@ public class FollowGameObject : MonoBehaviour {
     }
 
     /// <summary>
-    /// This only sets the new* fields. The transform itself is not written here.
+    /// Puts the object back at its start pose.
     /// </summary>
     public void Reset () {
-        newPosition = sourcePosition;
-        newRotation = sourceRotation;
-        newScale = sourceScale;
+        transform.position = sourcePosition;
+        transform.rotation = sourceRotation;
+        transform.localScale = sourceScale;
     }
 }

@@ -90,9 +90,7 @@ public class InteractableObject : MonoBehaviour {
         if (animator == null) {
             animator = GetComponent<Animator>();
         }
-        if (animator == null) {
-            renderers = GetComponentsInChildren<Renderer>();
-        }
+        renderers = GetComponentsInChildren<Renderer>();
         if (renderers == null) {
             Debug.LogWarning("no _renderers set in " + name + "!");
         }

@@ -6,12 +6,9 @@ public class Inventory : MonoBehaviour {
 	public float batteryIconSpacing = 0; // how for apart to space icons in HUD
 	// internal variables
 	public List<InventoryItem> slotsGeneric;
-	/// <summary>
-	/// Set at start but never changed by Add or TakeOutBattery, so it does not track free slots.
-	/// </summary>
 	public int slotsFree;
 	private bool inventoryHasChanged = false;
-	private InvFlashlight flashlightSlot;
+	public InvFlashlight flashlightSlot;
 	public Canvas inventoryCanvas;
 	private List<GameObject> guiElements;
 
@@ -45,6 +42,7 @@ public class Inventory : MonoBehaviour {
 		}
 		else if(false == IsFull()) {
 			slotsGeneric.Add(item);
+			slotsFree--;
 			inventoryHasChanged = true;
 			return true;
 		}
@@ -86,6 +84,7 @@ public class Inventory : MonoBehaviour {
 				// Returns right after removing, so changing the list inside the foreach does not
 				// break the loop.
 				slotsGeneric.Remove(item);
+				slotsFree++;
 				inventoryHasChanged = true;
 				return item as InvBattery;
 			}

@@ -28,7 +28,7 @@ public class IoSwitch : InteractableObject {
 			DisplayLabel(labelText);
 		}
 		else {
-			PerformLightsInteraction();
+			ToggleState();
 		}
 		
 		doInteraction = false;

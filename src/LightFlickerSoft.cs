@@ -47,13 +47,11 @@ public class LightFlickerSoft : MonoBehaviour
 			isOn = !isOn;
 			// Got this far = new state, reset duration
 			if(true == isOn) {
-				// The new state's length is drawn from the range named for the opposite state, off
-				// times for on and on times for off.
-				stateDuration = UnityEngine.Random.Range(minOffTime, maxOffTime);
+				stateDuration = UnityEngine.Random.Range(minOnTime, maxOnTime);
 				intensityTarget = 1;
 			}
 			else {
-				stateDuration = UnityEngine.Random.Range(minOnTime, maxOnTime);
+				stateDuration = UnityEngine.Random.Range(minOffTime, maxOffTime);
 				intensityTarget = 0;			
 			}
 		}

@@ -161,6 +161,14 @@ public class PlayerControl : MonoBehaviour
 		{
 				interactableObject.doInteraction = true;
 		}
+
+		// The label requested by the object looked at stands in the item text box; with nothing
+		// looked at the box hides.
+		if (interactableObject == null)
+		{
+			requestedItemText = null;
+		}
+		DisplayItemText(requestedItemText);
 			
 		// Both "Last" fields are copied every frame before any change, so they always hold the
 		// value from the start of this frame.
@@ -502,6 +510,10 @@ public class PlayerControl : MonoBehaviour
 		if (!hasBeenAdded)
 		{
 			return false;
+		}
+		if (item is InvFlashlight)
+		{
+			DisplayMessageText(GetPlayerMessage(PlayerMessage.getFlashlight));
 		}
 		return true;
 	}
