@@ -141,7 +141,7 @@ namespace UnityEngine
 		{
 			double d = radians * 180.0 / Math.PI;
 			if (d < 0) d += 360.0;
-			float f = (float)d;
+			float f = (float)d + 0f;
 			return f >= 360f ? 0f : f;
 		}
 
