@@ -58,11 +58,6 @@ static class Game
 		return output.ToString();
 	}
 
-	public static GameObject Find(string name)
-	{
-		return GameObject.Find(name);
-	}
-
 	public static T Get<T>(string name)
 	{
 		return GameObject.Find(name).GetComponent<T>();

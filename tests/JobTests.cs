@@ -12,8 +12,8 @@ public class JobTests
 		Text loading = Game.Get<Text>("Loading Text");
 		Game.Play("");
 		Assert.Equal("LOADING...", loading.text);
-		Assert.Null(Game.Find("Scene Loader"));
-		Assert.NotNull(Game.Find("Player"));
+		Assert.Null(GameObject.Find("Scene Loader"));
+		Assert.NotNull(GameObject.Find("Player"));
 	}
 
 	[Fact]
@@ -21,7 +21,7 @@ public class JobTests
 	{
 		Game.Load(1);
 		Game.Play("");
-		Transform player = Game.Find("Player").transform;
+		Transform player = GameObject.Find("Player").transform;
 		Image credits = Game.Get<Image>("Credits");
 		Text intro = Game.Get<Text>("Intro");
 		player.eulerAngles = new Vector3(0f, 10f, 0f);
@@ -42,7 +42,7 @@ public class JobTests
 	public void Walking_moves_at_walkSpeed_units_a_second()
 	{
 		Game.Start();
-		Transform player = Game.Find("Player").transform;
+		Transform player = GameObject.Find("Player").transform;
 		Game.Play("Vertical=1 *50");
 		Assert.Equal(-10f, player.position.x, 3);
 		Game.Play("Horizontal=1 *25");
@@ -53,8 +53,8 @@ public class JobTests
 	public void Mouse_turns_the_player_pitches_the_camera_and_is_freed_by_Cancel()
 	{
 		Game.Start();
-		Transform player = Game.Find("Player").transform;
-		Transform cam = Game.Find("Player Camera").transform;
+		Transform player = GameObject.Find("Player").transform;
+		Transform cam = GameObject.Find("Player Camera").transform;
 		CamMouseLook look = Game.Get<CamMouseLook>("Player Camera");
 		Game.Play("Mouse X=60", "*30");
 		Assert.Equal(1f, player.forward.z, 3);
@@ -154,7 +154,7 @@ public class JobTests
 	{
 		Game.Load(1);
 		Inventory inventory = Game.Get<Inventory>("Player");
-		Transform hud = Game.Find("Inventory Canvas").transform;
+		Transform hud = GameObject.Find("Inventory Canvas").transform;
 		inventory.slotsGenericMax = 2;
 		Game.Play("");
 		InvBattery first = new InvBattery(), second = new InvBattery();
@@ -245,7 +245,7 @@ public class JobTests
 		Game.Play("Vertical=-1 *6", "*3", "Vertical=1 *10", "*3", "Mouse0", "*2");
 		IoPickup key = Game.Get<IoPickup>("Old Key");
 		Assert.Same(key, Game.Get<PlayerControl>("Player").carriedItem);
-		Assert.Same(Game.Find("Hand").transform, key.transform.parent);
+		Assert.Same(GameObject.Find("Hand").transform, key.transform.parent);
 		Assert.True(key.GetComponent<Rigidbody>().isKinematic);
 		Assert.False(key.GetComponent<Collider>().enabled);
 		Assert.Equal("pickUp", key.audioSource.clip.name);
@@ -261,7 +261,7 @@ public class JobTests
 	public void Portals_shrink_and_grow_the_player_and_the_carried_key()
 	{
 		Game.StandAt(9);
-		Transform player = Game.Find("Player").transform;
+		Transform player = GameObject.Find("Player").transform;
 		PlayerControl control = Game.Get<PlayerControl>("Player");
 		PlayerCharacterController walker = Game.Get<PlayerCharacterController>("Player");
 		Game.Play("Vertical=-1 *6");
@@ -285,12 +285,12 @@ public class JobTests
 	{
 		Game.CarryKeyBack();
 		Game.Play("Horizontal=-1 *45", "*3");
-		Transform player = Game.Find("Player").transform;
+		Transform player = GameObject.Find("Player").transform;
 		string output = Game.Output("Mouse0", "*3000");
 		Assert.Contains("Audio: door plays doorOpen", output);
 		Assert.Equal(2, output.Split("plays endingAtmo").Length);
 		Assert.Contains("Application.Quit()", output);
-		Assert.InRange(Game.Find("door").transform.eulerAngles.y, 199f, 200f);
+		Assert.InRange(GameObject.Find("door").transform.eulerAngles.y, 199f, 200f);
 		Assert.Equal(-25f, player.position.x, 1);
 		Assert.True(Game.Get<Light>("Sun").enabled);
 		Assert.True(Game.Get<Light>("Sun").intensity >= 1.53f);
@@ -412,7 +412,7 @@ public class JobTests
 		Game.Load(1);
 		CloseupCameraControl rig = Game.Get<CloseupCameraControl>("Closeup Rig");
 		Light key = Game.Get<Light>("Closeup Key Light");
-		Transform view = Game.Find("Item View").transform;
+		Transform view = GameObject.Find("Item View").transform;
 		Game.Play("");
 		Assert.False(key.enabled);
 		Assert.Equal(0.6f, view.localPosition.z);

@@ -36,9 +36,9 @@ public class RuleTests
 		Game.Play("*10");
 		Assert.False(sound.isPlaying);
 		Game.Play("Mouse0", "", "Mouse0", "*2");
-		Game.Find("Battery 1").transform.position = new Vector3(0f, 2.3f, 0f);
+		GameObject.Find("Battery 1").transform.position = new Vector3(0f, 2.3f, 0f);
 		Game.Play("*20");
-		Assert.True(Game.Find("Battery 1").transform.position.y < 2f);
+		Assert.True(GameObject.Find("Battery 1").transform.position.y < 2f);
 		Assert.False(sound.isPlaying);
 		Game.Play("*30");
 		Assert.True(sound.isPlaying);
