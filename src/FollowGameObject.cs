@@ -44,9 +44,9 @@ public class FollowGameObject : MonoBehaviour {
         targetTransform = objectToFollow.transform;
         if (keepInitialOffset) {
             positionOffset = (transform.position - targetTransform.position);
-            // This stores the inverse of the target's starting rotation, so target.rotation *
-            // rotationOffset is the target's rotation relative to its start.
-            rotationOffset = Quaternion.Inverse(targetTransform.rotation);
+            // This stores the inverse of the target's starting rotation times this object's, so
+            // target.rotation * rotationOffset turns this object's start rotation as the target turns.
+            rotationOffset = Quaternion.Inverse(targetTransform.rotation) * transform.rotation;
         } else {
             positionOffset = new Vector3(0,0,0);
             rotationOffset = Quaternion.identity;

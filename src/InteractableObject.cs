@@ -63,7 +63,7 @@ public class InteractableObject : MonoBehaviour {
         parent = parentOnStart;
 
         if (highlightMaterial == null) {
-            highlightMaterial = NormeTia.Helpers.FindComponentInParentHierarchy<InteractableGlobals>(gameObject).highlightMaterial;
+            highlightMaterial = NormeTia.Helpers.FindComponentInParentHierarchy<InteractableGlobals>(gameObject)?.highlightMaterial;
         }
         if (highlightMaterial == null) {
             Debug.Log("Could not find <InteractableGlobals> component in hierarchy of " + name);

@@ -70,9 +70,8 @@ public class IoDoor : InteractableObject {
 		// Both name and size must match; a matching name with any other size reports "wrongSize"
 		// so the caller can tell the two failures apart.
 		if(string.Equals(IObject.InventoryItemName, keyName) && IObject.getSizeLevel() == keySize) {
-			// Looks the door up by the scene name "door" each time a key matches; LateUpdate only
-			// rotates while this lookup found something.
-			doorObject = GameObject.Find("door");
+			// This door is the one that turns; LateUpdate only rotates while doorObject is set.
+			doorObject = gameObject;
 			// Perform opening "animation"
 			openingAnimation = true;
 			return "opened";

@@ -33,10 +33,10 @@ public class MouseRotate : MonoBehaviour {
 		float xDelta = currentMousePosition.x * multi;
 		float yDelta = currentMousePosition.y * multi;
 
-		// Turns about the camera's axes so drags follow the view; the degree-to-radian factor only
-		// shrinks the angle, as Rotate takes degrees.
-		thisTransform.Rotate(associatedCameraComponent.transform.up,-xDelta*(Mathf.PI/180));
-		thisTransform.Rotate(associatedCameraComponent.transform.right,-yDelta*Mathf.PI/180);
+		// Turns about the camera's axes in world space so drags follow the view; the degree-to-radian
+		// factor only shrinks the angle, as Rotate takes degrees.
+		thisTransform.Rotate(associatedCameraComponent.transform.up,-xDelta*(Mathf.PI/180), Space.World);
+		thisTransform.Rotate(associatedCameraComponent.transform.right,-yDelta*Mathf.PI/180, Space.World);
 	}
 	
 	/// <summary>

@@ -278,7 +278,7 @@ public class PlayerControl : MonoBehaviour
 
 	/// <summary>
 	/// Rotates toward a yaw of 270 at 20 deg/s. When the increment takes it past 270 in the same
-	/// frame, it snaps to exactly 270 so the equality test can succeed.
+	/// frame, it snaps to 270, and the test allows for the float error of reading it back.
 	/// </summary>
 	bool ReachStartRotation()
 	{
@@ -304,7 +304,7 @@ public class PlayerControl : MonoBehaviour
 			}
 		}
 
-		return transform.eulerAngles.y == targetRotation;
+		return Mathf.Approximately(transform.eulerAngles.y, targetRotation);
 	}
 
 	bool ReachStartPosition()
@@ -389,10 +389,9 @@ public class PlayerControl : MonoBehaviour
 						InteractableObject hitObject = playerRaycaster.getInteractableObject();
 						// set the parent object
 						hitObject.transform.SetParent(hand.transform);
-						// The local offset comes from the hand's world position, so the held
-						// position depends on where the hand is in the world.
-						hitObject.transform.localPosition = new Vector3(-hand.transform.position.x * 0.23f, hand.transform.position.y * 0.5f, -hand.transform.position.z * 0.2f);
-						hitObject.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+						// The item is held at the hand, turned as the hand is.
+						hitObject.transform.localPosition = Vector3.zero;
+						hitObject.transform.localRotation = Quaternion.identity;
 
 						hitObject.TurnOnRigidbodies(false);
 						hitObject.TurnOnColliders(false);

@@ -180,6 +180,12 @@ namespace UnityEngine
 
 		public static float Min(float a, float b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
+		// Equal to within a few steps of float rounding at their size.
+		public static bool Approximately(float a, float b)
+		{
+			return Math.Abs(a - b) <= 1e-6f * Math.Max(1f, Math.Max(Math.Abs(a), Math.Abs(b)));
+		}
+
 		internal static float Clamp01(float t) { return t < 0f ? 0f : (t > 1f ? 1f : t); }
 
 		// t is clamped to 0..1.

@@ -293,10 +293,11 @@ namespace UnityEngine
 			else rotation = turn * rotation;
 		}
 
-		// Turns about an axis given in this transform's own space.
-		public void Rotate(Vector3 axis, float angle)
+		// Turns about an axis given in this transform's own space, or in world space.
+		public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
 		{
-			rotation = rotation * Quaternion.AngleAxis(angle, axis);
+			if (relativeTo == Space.Self) rotation = rotation * Quaternion.AngleAxis(angle, axis);
+			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
 		}
 
 		// Turns about a world axis through a world point.

@@ -246,6 +246,7 @@ public class JobTests
 		IoPickup key = Game.Get<IoPickup>("Old Key");
 		Assert.Same(key, Game.Get<PlayerControl>("Player").carriedItem);
 		Assert.Same(GameObject.Find("Hand").transform, key.transform.parent);
+		Assert.Equal(key.transform.parent.position, key.transform.position);
 		Assert.True(key.GetComponent<Rigidbody>().isKinematic);
 		Assert.False(key.GetComponent<Collider>().enabled);
 		Assert.Equal("pickUp", key.audioSource.clip.name);
@@ -286,11 +287,16 @@ public class JobTests
 		Game.CarryKeyBack();
 		Game.Play("Horizontal=-1 *45", "*3");
 		Transform player = GameObject.Find("Player").transform;
+		// Another object named "door" must not turn in place of the door the key is used on.
+		Transform door = GameObject.Find("door").transform;
+		door.name = "Front Door";
+		GameObject.Find("Cellar Door").name = "door";
 		string output = Game.Output("Mouse0", "*3000");
-		Assert.Contains("Audio: door plays doorOpen", output);
+		Assert.Contains("Audio: Front Door plays doorOpen", output);
 		Assert.Equal(2, output.Split("plays endingAtmo").Length);
 		Assert.Contains("Application.Quit()", output);
-		Assert.InRange(GameObject.Find("door").transform.eulerAngles.y, 199f, 200f);
+		Assert.InRange(door.eulerAngles.y, 199f, 200f);
+		Assert.Equal(0f, GameObject.Find("door").transform.eulerAngles.y);
 		Assert.Equal(-25f, player.position.x, 1);
 		Assert.True(Game.Get<Light>("Sun").enabled);
 		Assert.True(Game.Get<Light>("Sun").intensity >= 1.53f);
@@ -357,6 +363,7 @@ public class JobTests
 		GameObject target = new GameObject("Target");
 		GameObject follower = new GameObject("Follower");
 		follower.transform.localPosition = new Vector3(1f, 2f, 0f);
+		follower.transform.Rotate(0f, 30f, 0f);
 		FollowGameObject follow = follower.AddComponent<FollowGameObject>();
 		follow.objectToFollow = target;
 		Game.Play("");
@@ -365,14 +372,14 @@ public class JobTests
 		target.transform.localScale = new Vector3(2f, 2f, 2f);
 		Game.Play("");
 		Assert.Equal(new Vector3(6f, 2f, 0f), follower.transform.position);
-		Assert.Equal(90f, follower.transform.eulerAngles.y, 3);
+		Assert.Equal(120f, follower.transform.eulerAngles.y, 3);
 		Assert.Equal(Vector3.one, follower.transform.localScale);
 		follow.followScale = true;
 		Game.Play("");
 		Assert.Equal(2f, follower.transform.localScale.x);
 		follow.Reset();
 		Assert.Equal(new Vector3(1f, 2f, 0f), follower.transform.position);
-		Assert.Equal(0f, follower.transform.eulerAngles.y, 3);
+		Assert.Equal(30f, follower.transform.eulerAngles.y, 3);
 		Assert.Equal(Vector3.one, follower.transform.localScale);
 
 		follow.keepInitialOffset = false;
@@ -433,6 +440,11 @@ public class JobTests
 		Game.Play("", "Mouse X=10 *3");
 		Assert.InRange(view.localRotation.eulerAngles.y, 354f, 356f);
 		Assert.Equal(0f, view.localRotation.eulerAngles.x, 3);
+		// Turned on its side, the item still turns about the camera's up axis, which stays its right.
+		Transform cam = GameObject.Find("Player Camera").transform;
+		view.rotation = cam.rotation * Quaternion.Euler(0f, 0f, 90f);
+		Game.Play("Mouse X=10 *3");
+		Assert.Equal(0f, Vector3.Distance(cam.up, view.right), 4);
 		rig.ItemRotate(false);
 		Assert.Equal(Quaternion.identity, view.localRotation);
 	}

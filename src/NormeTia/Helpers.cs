@@ -17,9 +17,9 @@ namespace NormeTia
 		{
 			// Check for a component 
 			T component = childToCheckFrom.GetComponent<T>();
-			// With Unity objects, a missing component may not compare equal to null through a
-			// generic T.
-			if( null != component )
+			// Tested as a Unity object, as a missing component may not compare equal to null through
+			// a generic T.
+			if( null != component as Object )
 			{
 				return ( component );
 			}
@@ -28,7 +28,7 @@ namespace NormeTia
 			for( Transform t = childToCheckFrom.transform; null != t.parent; t = t.parent.transform )
 			{
 				component = t.parent.GetComponent<T>();
-				if( null != component )
+				if( null != component as Object )
 				{
 					return( component );
 				}
