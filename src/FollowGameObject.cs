@@ -48,7 +48,7 @@ public class FollowGameObject : MonoBehaviour {
             // target.rotation * rotationOffset turns this object's start rotation as the target turns.
             rotationOffset = Quaternion.Inverse(targetTransform.rotation) * transform.rotation;
         } else {
-            positionOffset = new Vector3(0,0,0);
+            positionOffset = Vector3.zero;
             rotationOffset = Quaternion.identity;
         }
     }

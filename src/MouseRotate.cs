@@ -35,8 +35,8 @@ public class MouseRotate : MonoBehaviour {
 
 		// Turns about the camera's axes in world space so drags follow the view; the degree-to-radian
 		// factor only shrinks the angle, as Rotate takes degrees.
-		thisTransform.Rotate(associatedCameraComponent.transform.up,-xDelta*(Mathf.PI/180), Space.World);
-		thisTransform.Rotate(associatedCameraComponent.transform.right,-yDelta*Mathf.PI/180, Space.World);
+		thisTransform.Rotate(associatedCameraComponent.transform.up,-xDelta*Mathf.Deg2Rad, Space.World);
+		thisTransform.Rotate(associatedCameraComponent.transform.right,-yDelta*Mathf.Deg2Rad, Space.World);
 	}
 	
 	/// <summary>
