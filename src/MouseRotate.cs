@@ -6,7 +6,6 @@ public class MouseRotate : MonoBehaviour {
 	private GameObject associatedCamera;
 	private Camera associatedCameraComponent;
 	private Transform thisTransform;
-	private Vector2 currentMousePosition;
 	private Vector2 mouseDelta;
 	private Quaternion initialRotationLocal;
 	
@@ -28,10 +27,10 @@ public class MouseRotate : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update() {
-		currentMousePosition = GetMousePosition();
+		mouseDelta = GetMouseDelta();
 		// Uses raw axis movement this frame, not screen position.
-		float xDelta = currentMousePosition.x * multi;
-		float yDelta = currentMousePosition.y * multi;
+		float xDelta = mouseDelta.x * multi;
+		float yDelta = mouseDelta.y * multi;
 
 		// Turns about the camera's axes in world space so drags follow the view; the degree-to-radian
 		// factor only shrinks the angle, as Rotate takes degrees.
@@ -49,9 +48,8 @@ public class MouseRotate : MonoBehaviour {
 		}
 	}
 	
-	private Vector2 GetMousePosition() {
-		Vector2 pos = new Vector2(Input.GetAxisRaw("Mouse X"),Input.GetAxisRaw("Mouse Y"));
-		return pos;
+	private Vector2 GetMouseDelta() {
+		return new Vector2(Input.GetAxisRaw("Mouse X"),Input.GetAxisRaw("Mouse Y"));
 	}
 	
 	public void RevertOrientation() {
