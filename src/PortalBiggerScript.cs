@@ -56,7 +56,6 @@ public class PortalBiggerScript : MonoBehaviour
 
 	public Vector3 getSpawnPosition()
 	{
-		Vector3 spawnPosition = directionalVector + gameObject.transform.position;
-		return spawnPosition;
+		return directionalVector + gameObject.transform.position;
 	}
 }
