@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The rules and refusals the jobs rest on.
+// The rules and refusals that play rests on.
 public class RuleTests
 {
 	[Fact]

@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One test a job, played through the example's scenes.
-public class JobTests
+// What the player does, one test each, played through the example's scenes.
+public class PlayTests
 {
 	[Fact]
 	public void Loading_shows_LOADING_and_loads_the_house()
