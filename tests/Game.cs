@@ -34,12 +34,23 @@ static class Game
 		Play("Vertical=1 *40", (z < 0 ? "Horizontal=-1 *" : "Horizontal=1 *") + Math.Abs(z) * 5, "*3");
 	}
 
-	// Shrinks through the smaller portal, takes the key off its shelf, and grows back through the
-	// bigger portal, coming out at (-9, 1, 9) facing -x.
-	public static void CarryKeyBack()
+	// From the start, shrinks through the smaller portal, coming out at (6, 1, -15) facing -z.
+	public static void Shrink()
 	{
 		StandAt(9);
-		Play("Vertical=-1 *6", "*3", "Vertical=1 *10", "*3", "Mouse0", "*2", "Vertical=-1 *35");
+		Play("Vertical=-1 *6");
+	}
+
+	// While small, walks up to the shelf and takes the key off it with a left click.
+	public static void TakeKey()
+	{
+		Play("*3", "Vertical=1 *10", "*3", "Mouse0", "*2");
+	}
+
+	// Grows back through the bigger portal, coming out at (-9, 1, 9) facing -x.
+	public static void GrowBack()
+	{
+		Play("Vertical=-1 *35");
 	}
 
 	public static void Play(params string[] lines)

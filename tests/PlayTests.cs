@@ -241,8 +241,8 @@ public class PlayTests
 	[Fact]
 	public void A_left_click_carries_the_key_and_a_right_click_throws_it()
 	{
-		Game.StandAt(9);
-		Game.Play("Vertical=-1 *6", "*3", "Vertical=1 *10", "*3", "Mouse0", "*2");
+		Game.Shrink();
+		Game.TakeKey();
 		IoPickup key = Game.Get<IoPickup>("Old Key");
 		Assert.Same(key, Game.Get<PlayerControl>("Player").carriedItem);
 		Assert.Same(GameObject.Find("Hand").transform, key.transform.parent);
@@ -261,18 +261,18 @@ public class PlayTests
 	[Fact]
 	public void Portals_shrink_and_grow_the_player_and_the_carried_key()
 	{
-		Game.StandAt(9);
+		Game.Shrink();
 		Transform player = GameObject.Find("Player").transform;
 		PlayerControl control = Game.Get<PlayerControl>("Player");
 		PlayerCharacterController walker = Game.Get<PlayerCharacterController>("Player");
-		Game.Play("Vertical=-1 *6");
 		Assert.Equal(0.5f, player.localScale.x);
 		Assert.Equal(5f, walker.walkSpeed);
 		Assert.Equal(-1, control.sizeLevel);
 		Assert.Equal(180f, player.eulerAngles.y, 3);
 		Assert.Equal(6f, player.position.x, 3);
 		Assert.InRange(player.position.z, -15.01f, -14.5f);
-		Game.Play("*3", "Vertical=1 *10", "*3", "Mouse0", "*2", "Vertical=-1 *35");
+		Game.TakeKey();
+		Game.GrowBack();
 		Assert.Equal(1f, player.localScale.x);
 		Assert.Equal(10f, walker.walkSpeed);
 		Assert.Equal(0, control.sizeLevel);
@@ -284,7 +284,9 @@ public class PlayTests
 	[Fact]
 	public void The_key_at_its_size_opens_the_door_and_the_ending_runs_to_its_quit()
 	{
-		Game.CarryKeyBack();
+		Game.Shrink();
+		Game.TakeKey();
+		Game.GrowBack();
 		Game.Play("Horizontal=-1 *45", "*3");
 		Transform player = GameObject.Find("Player").transform;
 		// Another object named "door" must not turn in place of the door the key is used on.
