@@ -160,11 +160,9 @@ public static class Scenes
 		return o;
 	}
 
-	static Collider Box(GameObject o, float x, float y, float z)
+	static void Box(GameObject o, float x, float y, float z)
 	{
-		Collider box = o.AddComponent<Collider>();
-		box.size = new Vector3(x, y, z);
-		return box;
+		o.AddComponent<Collider>().size = new Vector3(x, y, z);
 	}
 
 	// A visible, solid thing with a tag.
